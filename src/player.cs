@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class player : MonoBehaviour {
+    public static float health = 1;
+}

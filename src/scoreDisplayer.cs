@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class scoreDisplayer : MonoBehaviour {
+    public static float score;
+}
