@@ -179,7 +179,7 @@ public struct RaycastHit
 public class Camera : Component
 {
     public float orthographicSize, aspect;
-    public static Camera main => Engine.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+    public static Camera main => Engine.All<Camera>().FirstOrDefault();
     public Ray ScreenPointToRay(Vector3 p) => new Ray { origin = new Vector3(p.x, p.y, transform.position.z) };
     internal bool Sees(Vector3 p) =>
         Math.Abs(p.x - transform.position.x) <= orthographicSize * aspect && Math.Abs(p.y - transform.position.y) <= orthographicSize;
@@ -190,7 +190,7 @@ public static class Physics
     public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
     {
         hit = default;
-        foreach (var c in Engine.objects.Select(o => o.GetComponent<Collider>()).Where(c => c != null))
+        foreach (var c in Engine.All<Collider>())
         {
             Vector3 p = c.transform.position, s = c.transform.localScale;
             float d = p.z - s.z / 2 - ray.origin.z;
@@ -249,6 +249,8 @@ public static class Engine
     internal static string pending;
     internal static float time;
 
+    internal static List<T> All<T>() where T : Component => objects.Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
+
     static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
     static void Remove(GameObject o)
@@ -277,7 +279,7 @@ public static class Engine
         }
         foreach (var b in Behaviours().Where(b => b.started)) b.Send("Update");
         foreach (var b in Behaviours()) b.Resume();
-        foreach (var r in objects.Select(o => o.GetComponent<Renderer>()).Where(r => r != null).ToList())
+        foreach (var r in All<Renderer>())
         {
             bool sees = Camera.main?.Sees(r.transform.position) == true;
             if (r.seen && !sees) foreach (var c in r.gameObject.components) c.Send("OnBecameInvisible");
