@@ -279,9 +279,10 @@ public static class Engine
         }
         foreach (var b in Behaviours().Where(b => b.started)) b.Send("Update");
         foreach (var b in Behaviours()) b.Resume();
+        var camera = Camera.main;
         foreach (var r in All<Renderer>())
         {
-            bool sees = Camera.main?.Sees(r.transform.position) == true;
+            bool sees = camera?.Sees(r.transform.position) == true;
             if (r.seen && !sees) foreach (var c in r.gameObject.components) c.Send("OnBecameInvisible");
             r.seen = sees;
         }
