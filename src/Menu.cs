@@ -12,7 +12,11 @@ public class Menu : MonoBehaviour
     const string INTERSTITIAL_ID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
     AdMobPlugin admob;
+    static Menu instance;
     public void Awake() {
+        // Only the first menu is kept; one made by a later load of the menu scene goes.
+        if (instance) { Destroy(gameObject); return; }
+        instance = this;
 
         // Kept across scene loads so the banner and the event subscription persist.
         DontDestroyOnLoad(this);

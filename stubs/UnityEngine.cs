@@ -61,6 +61,7 @@ public class Object
 {
     public string name;
     public static void Destroy(Object o, float t = 0) => ((GameObject)o).dieAt = Engine.time + t;
+    public static implicit operator bool(Object o) => o is Component c ? c.gameObject : o != null && Engine.objects.Contains(o);
     public static void DontDestroyOnLoad(Object o) => ((Component)o).gameObject.kept = true;
 }
 
@@ -272,7 +273,7 @@ public static class Engine
     {
         time += Time.deltaTime;
         Time.timeSinceLevelLoad += Time.deltaTime;
-        foreach (var b in Behaviours().Where(b => !b.started))
+        foreach (var b in Behaviours().Where(b => !b.started && b.gameObject.dieAt > time))
         {
             b.started = true;
             b.Send("Start");

@@ -41,10 +41,8 @@ public class JobTests
     [Fact]
     public void MenuShowsBannerAndInterstitialAfterTenSeconds()
     {
-        Run("load menu");
-        UnityEngine.Object.Destroy(Find("menu").gameObject);
-        var start = Run("load menu", "run 9.9");
-        Assert.Contains("AdMob: banner YOUR_BANNER_AD_UNIT_ID shown", start);
+        var start = Run("load menu", "run 5", "load menu", "run 4.9");
+        Assert.Single(start.Split("banner YOUR_BANNER_AD_UNIT_ID shown").Skip(1));
         Assert.DoesNotContain("interstitial", start);
         Assert.EndsWith("requested\nAdMob: interstitial YOUR_INTERSTITIAL_AD_UNIT_ID shown\n", Run("run 0.2"));
         Run("load samples");
