@@ -5,12 +5,12 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// A test a job of ../shared/JOBS.md, through the example's levels and commands, then the branches.
-public class JobTests
+// One test for each thing the game does, through the example's levels and commands, then the branches.
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Engine.build = Host.Build;
